@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class RemoveIfWWWUnavailable : MonoBehaviour {
+	
+	public GameObject objToRemove;
+	public string stringToFind;
+	public string urlToCheck;
+}
