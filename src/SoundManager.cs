@@ -40,25 +40,25 @@ public class SoundManager : MonoBehaviour {
 		// latest per frame plays.
 		if(audioToPlay != -1)  {
 			switch(audioToPlay)  {
-				case (int)eAudioSounds.Btn_Click:
+				case (int)eAudioSounds.CLICK:
 				audio.PlayOneShot(clickSound);
 				break;
 				
-				case (int)eAudioSounds.Stop:
+				case (int)eAudioSounds.STOP_TIME:
 				audio.Stop ();
 				break;
 				
-				case (int)eAudioSounds.Level1_BGM:
+				case (int)eAudioSounds.LEVEL_1:
 				audio.clip = level1;
 				audio.loop = true;
 				audio.Play();
 				break;
 				
-				case (int)eAudioSounds.Failure_BGM:
+				case (int)eAudioSounds.GAME_OVER:
 				audio.PlayOneShot(gameover);
 				break;
 
-				case (int)eAudioSounds.Level2_BGM:
+				case (int)eAudioSounds.LEVEL_2:
 				audio.clip = level2;
 				audio.loop = true;
 				audio.Play();
