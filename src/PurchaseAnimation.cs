@@ -14,5 +14,6 @@ public class PurchaseAnimation : MonoBehaviour {
 	
 	void Clicked()
 	{
+		purchaseScript.SendMessage("PurchaseClick");
 	}
 }

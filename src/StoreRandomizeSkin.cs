@@ -55,7 +55,7 @@ public class StoreRandomizeSkin : MonoBehaviour
 			skinIndex++;
 
 			// If we run out of indices, then reset back to 0
-			if(skinIndex > skins.Length-1)
+			if(skinIndex > textures.Length-1)
 				skinIndex=0;
 		}
 	}
@@ -72,7 +72,7 @@ public class StoreRandomizeSkin : MonoBehaviour
 			for (int i = 0; i < skins.Length; i++)	
 			{
 				// Each pass moves skinIndex on by skins.Length, wrapping at textures.Length. With
-				// 3 skins and 5 textures, passes start at 0, 3, then 1.
+				// 3 skins and 5 textures, passes start at 3, 1, then 4.
 				skins[i].newTexure = (Texture2D)textures[skinIndex];
 				skins[i].UpdateThis();
 				// Increment the skin count so we know which index we are currently at
