@@ -24,10 +24,9 @@ public class SoundManager : MonoBehaviour {
 	// Use this for initialization
 	
 	void Start () {
-		// The instance AudioSource is stored statically, so PlaySound(AudioClip) plays on it
-		// rather than on playerSource.
+		// PlaySound(AudioClip) plays on playerSource, kept statically like the spawner.
 		audioSource = audio;
-		s_playerSource = audioSource;
+		s_playerSource = playerSource;
 		
 		s_soundSpawner = soundSpawner;
 	}
@@ -95,6 +94,7 @@ public class SoundManager : MonoBehaviour {
 	
 	public static void Stop()
 	{
+		PlaySound(eAudioSounds.STOP_TIME);
 	}
 
 }
