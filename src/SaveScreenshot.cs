@@ -154,7 +154,11 @@ public class SaveScreenshot : MonoBehaviour {
 			targetTransform.gameObject.SetActiveRecursively(false);
 			}
 		
-		// Takes targets in order from the front of the list, so it needs at least one entry left.
+		// Takes targets in order from the front of the list; with none found, the tool stops.
+		if(childrenTargets.Count <= 0)  {
+			bDie = true;
+			return;
+			}
 		targetTransform = childrenTargets[0];
 		childrenTargets.RemoveAt(0);
 		

@@ -96,9 +96,8 @@ public class SaveScreenshot1 : MonoBehaviour {
 	
 	void NextChild()
 	{
-		// index equal to the length is not caught here and would read past the array, so the
-		// capture in OnPostRender stops first at that point.
-		if(index > childNames.Length)  {
+		// Stops once every dance has been shown, or at once when the folder holds none.
+		if(index >= childNames.Length)  {
 			bDie = true;
 			return;
 			}

@@ -41,6 +41,7 @@ public class VideoRecordManager : MonoBehaviour {
 			print("Stop:Stopping");
 			// Stop recording
 			Everyplay.StopRecording();
+			bStarted = false;
 			
 			// Add metadata
 			Everyplay.SetMetadata ("Rating", "Rating");
