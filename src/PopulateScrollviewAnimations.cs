@@ -31,13 +31,12 @@ public class PopulateScrollviewAnimations: MonoBehaviour
 		{
 			Object[] tempObjects 	= Resources.LoadAll(str, typeof(Texture2D));	
 			
-			int nArrSize = tempObjects.Length;
-			animations 	= new string[nArrSize];
+			animations 	= new string[tempObjects.Length];
 			
 			//Collect Animations directory
-			for (int KidRig = 0; KidRig < animations.Length; KidRig++)
+			for (int i = 0; i < animations.Length; i++)
 			{
-				animations[KidRig] = tempObjects[KidRig].name;
+				animations[i] = tempObjects[i].name;
 			}
 	
 			foreach(string s in animations)
