@@ -7,8 +7,8 @@ public class StoreChangePage : MonoBehaviour {
 	
 	void ChangePageRight()
 	{
-		foreach(TweenPosition go in pages)  {
-			go.Play(false);
+		foreach(TweenPosition page in pages)  {
+			page.Play(false);
 			}
 		nPage ++;
 			
@@ -19,8 +19,8 @@ public class StoreChangePage : MonoBehaviour {
 		}
 	void ChangePageLeft()
 	{
-		foreach(TweenPosition go in pages)  {
-			go.Play(false);
+		foreach(TweenPosition page in pages)  {
+			page.Play(false);
 			}
 		nPage --;
 			
