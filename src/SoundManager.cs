@@ -87,7 +87,7 @@ public class SoundManager : MonoBehaviour {
 			// Sets the clip on the spawner prefab itself before cloning, so the clip stays on the
 			// prefab for later calls.
 			s_soundSpawner.audio.clip = s;	
-			GameObject go = (GameObject)Instantiate(s_soundSpawner, Vector3.zero, Quaternion.identity);   
+			Instantiate(s_soundSpawner, Vector3.zero, Quaternion.identity);   
 			}
 	}
 	

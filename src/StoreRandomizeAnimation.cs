@@ -31,9 +31,7 @@ public class StoreRandomizeAnimation : MonoBehaviour {
 		for(int i = 0 ; i < anims.Length ; i ++)  {
 			// Initial assignment uses texs[i], so there must be at least as many textures as
 			// animated children.
-			Object ob = texs[i];
-			
-			anims[i].anim = ob.name;
+			anims[i].anim = texs[i].name;
 			animIndex ++;
 			if(animIndex > texs.Length - 1)  {
 				animIndex = 0;
