@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// J1-J5: the dance and skin lists, picking from them, and the random pick.
+// The dance and skin lists, picking from them, and the random pick.
 public class Lists
 {
 	static Transform[] Entries(string list)

@@ -6,7 +6,7 @@ using System.Threading;
 using UnityEngine;
 using Xunit;
 
-// J10-J18: saving the skin, recording, the view, the panels, the label, sounds and the online check.
+// Saving the skin, recording, the view, the panels, the label, sounds and the online check.
 public class Scripts
 {
 	[Fact]

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-// J6-J9: purchases, ad removal, the store's pages and its showcase.
+// Purchases, ad removal, the store's pages and its showcase.
 public class Store
 {
 	static void ShowStore(GameObject scene)

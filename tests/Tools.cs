@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// J19, J20: the two thumbnail tools, which write where their code names.
+// The two thumbnail tools, which write where their code names.
 public class Tools
 {
 	const string folder = "/Users/devuser/Resources/";
